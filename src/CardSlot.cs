@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CardSlot : MonoBehaviour
+{
+
+    public Text DescriptionSpace;
+    public Image CardImageSlot;
+    public Text Damage;
+    public Text armor;
+    public Text mana;
+
+    /// <summary>
+    /// A null card leaves the slot unchanged.
+    /// </summary>
+    public void AddCard(Card newCard)
+    {
+        if (newCard != null)
+        {
+            CardImageSlot.sprite = newCard.CardImage;
+
+            CardImageSlot.sprite = newCard.CardImage;
+
+            DescriptionSpace.text = newCard.Description;
+
+            Damage.text = newCard.Damage.ToString();
+
+            armor.text = newCard.armor.ToString();
+
+            mana.text = newCard.UseMana.ToString();
+        }
+
+    }
+
+    /// <summary>
+    /// Clears description, image, damage and armor; the mana text keeps its value.
+    /// </summary>
+    public void EmptySlot()
+    {
+        DescriptionSpace.text = null;
+
+        CardImageSlot.sprite = null;
+
+        Damage.text = null;
+
+        armor.text = null;
+    }
+
+
+
+}

@@ -18,6 +18,24 @@ public class ActiveCharactersScript : NetworkBehaviour
 
     [SyncVar(hook = "setNumber")]
     public int playerNumber;
+
+    /// <summary>
+    /// The property that Mirror's build step writes for the SyncVar playerNumber: a change calls
+    /// the hook setNumber(old, new).
+    /// </summary>
+    public int NetworkplayerNumber
+    {
+        get { return playerNumber; }
+        set
+        {
+            int oldValue = playerNumber;
+            playerNumber = value;
+            if (oldValue != value)
+            {
+                setNumber(oldValue, value);
+            }
+        }
+    }
     
     public int cwel;
 

@@ -33,7 +33,7 @@ public class CardSlot : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears description, image, damage and armor; the mana text keeps its value.
+    /// Clears description, image, damage, armor and mana.
     /// </summary>
     public void EmptySlot()
     {
@@ -44,6 +44,8 @@ public class CardSlot : MonoBehaviour
         Damage.text = null;
 
         armor.text = null;
+
+        mana.text = null;
     }
 
 

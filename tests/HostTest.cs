@@ -58,7 +58,7 @@ namespace Tests
         /// Opens the match with the deck 1..24 in order, as the loading screen does, and lets the
         /// other side send its deck 21..44 (twice) and arrive; after join the host is player 1.
         /// </summary>
-        protected void StartMatch(bool join)
+        protected void StartMatch(bool join, bool arrive = true)
         {
             Host.Setups.Player.PlayerCardLIst = new List<int>();
             for (int number = 1; number <= 24; number++)
@@ -75,7 +75,10 @@ namespace Tests
             {
                 Run("remote Player CmdsendInt " + (21 + i % 24));
             }
-            Run("remote GameManager CmdTurnThisON");
+            if (arrive)
+            {
+                Run("remote GameManager CmdTurnThisON");
+            }
         }
 
         /// <summary>The other side (player 0) places its hand card on a field.</summary>

@@ -1,0 +1,118 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class MatchTests : HostTest
+    {
+        static string Text(string path) => Find<Text>(path).text;
+
+        static Vector3 Field(int field) => GameObject.Find("Destinations/Point" + field).transform.position;
+
+        [Fact]
+        public void TheMatchStartsWithTheHandTheOtherDeckAndBothBosses()
+        {
+            StartMatch(join: false, arrive: false);
+            Assert.NotNull(GameObject.Find("FuckingSlots(Clone)"));
+            Assert.NotNull(GameObject.Find("ActiveCharactersOnMap(Clone)"));
+            Assert.Equal(new[] { "Giermek: szarza z tarcza", "7", "5", "3" },
+                new[] { "Description", "Damage", "Armor", "Mana" }.Select(part => Text("Hand/Card4/" + part)));
+            Assert.Equal("20", Text("HUD/Mana"));
+            Assert.Equal(Enumerable.Range(21, 24).Append(46), Cards.cardList2.Select(card => card.CardIndex));
+
+            Run("remote GameManager CmdTurnThisON");
+            Assert.Equal(46, Game.FS.slots[18].Character.CardIndex);
+            Assert.Equal(45, Game.FS.slots[19].Character.CardIndex);
+            Assert.Equal(Field(18), GameObject.Find("Character46(Clone)").transform.position);
+            Assert.Equal(Field(19), GameObject.Find("Character45(Clone)").transform.position);
+        }
+
+        [Fact]
+        public void Player1PlacesCardsItCanPay()
+        {
+            StartMatch(join: true);
+            Run("remote counterSpace Tunel", "click Field4", "click Card1");
+            Assert.Equal("11", Text("HUD/Mana"));
+            Transform character = GameObject.Find("Character1(Clone)").transform;
+            Assert.Equal(Field(4), character.position);
+            Assert.True(character.forward.x < 0);
+            Assert.Equal(1, Game.FS.slots[4].Character.CardIndex);
+            Assert.Equal(character.gameObject, Character(Game.FS.slots[4].Character));
+            Assert.Null(Cards.cardList[0]);
+
+            Run("click Field6", "click Card2", "click Field10", "click Card3");
+            Assert.Equal("4", Text("HUD/Mana"));
+            Assert.Equal(2, Game.FS.slots[6].Character.CardIndex);
+            Assert.Null(Game.FS.slots[10].Character);
+            Assert.NotNull(Cards.cardList[2]);
+        }
+
+        [Fact]
+        public void Player0PlacesACardThroughItsCommandsAndItsHandSlotEmpties()
+        {
+            StartMatch(join: false);
+            Run("click Field0", "click Card1");
+            Assert.Equal("11", Text("HUD/Mana"));
+            Assert.Equal(1, Game.FS.slots[0].Character.CardIndex);
+            Transform character = GameObject.Find("Character21(Clone)").transform;
+            Assert.Equal(Field(0), character.position);
+            Assert.True(character.forward.x > 0);
+            Assert.Null(Cards.cardList[0]);
+            Run("wait 0.1");
+            Assert.All(new[] { "Description", "Damage", "Armor", "Mana" }, part => Assert.Null(Text("Hand/Card1/" + part)));
+        }
+
+        [Fact]
+        public void TheOtherSidePlacesItsCard()
+        {
+            StartMatch(join: true);
+            OtherPlaces(0, 5);
+            Card placed = Game.FS.slots[5].Character;
+            Assert.Equal(21, placed.CardIndex);
+            Assert.Equal(0, placed.witchPlayerYouAre);
+            Assert.Equal(Field(5), Character(placed).transform.position);
+            Assert.Null(Cards.cardList2[0]);
+        }
+
+        [Fact]
+        public void FieldsAndHandAreUnlockedAndOutlinedByTheSelection()
+        {
+            StartMatch(join: false);
+            string shown = Run("show");
+            Assert.DoesNotContain("Field", string.Join("\n", shown.Split('\n').Where(line => line.Contains("locked"))));
+            Assert.Equal(new[] { 0, 5, 7, 11, 13 }, Outlined());
+            Assert.False(Find<Button>("Card1").interactable);
+            Run("click Field1");
+            Assert.False(Find<Button>("Card1").interactable);
+            Run("click Field0");
+            Assert.True(Find<Button>("Card1").interactable);
+
+            Run("click Card1", "click Finiszer1", "remote counterSpace Tunel", "click Field0");
+            Assert.Equal(new[] { 1, 7, 18 }, Outlined());
+            Assert.Equal(new[] { 1, 7, 18 }, Enumerable.Range(0, 20).Where(i => Find<Button>("Field" + i).interactable));
+
+            Run("rightclick", "wait 0.2", "click Field19");
+            Assert.Null(Game.currentCharter);
+            Assert.Equal(45, Game.currentEnemy.CardIndex);
+            Run("rightclick", "wait 0.1");
+            Assert.Null(Game.currentEnemy);
+        }
+
+        static int[] Outlined() =>
+            Enumerable.Range(0, 20).Where(i => GameObject.Find("Movement/Outlines/Outline" + i) != null).ToArray();
+
+        [Fact]
+        public void SelectedCharactersShowTheirCardInfo()
+        {
+            StartMatch(join: false);
+            Run("click Field19");
+            Assert.Equal(new[] { "Krol polnocy: obrona twierdzy", "6", "40" },
+                new[] { "Description", "Damage", "Armor" }.Select(part => Text("ShowInfoOfCard/EnemyCard/" + part)));
+            Run("rightclick", "wait 0.2", "click Field0", "click Card1", "click Field0");
+            Assert.Equal(new[] { "Giermek: cios mieczem", "5", "8" },
+                new[] { "Description", "Damage", "Armor" }.Select(part => Text("ShowInfoOfCard/YourCard/" + part)));
+        }
+    }
+}

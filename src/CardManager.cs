@@ -181,6 +181,8 @@ public class CardManager : NetworkBehaviour
 
                         cardList.Remove(cardList[i]);
 
+                        i--;
+
                     }
 
                 }
@@ -192,6 +194,8 @@ public class CardManager : NetworkBehaviour
                 {
 
                     cardList2.Remove(cardList2[a]);
+
+                    a--;
 
                 }
 

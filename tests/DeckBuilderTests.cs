@@ -29,6 +29,7 @@ namespace Tests
             Choose(0, 22);
             Assert.Contains("IloscKart \"23/24\"", Run("show"));
             Assert.Null(GameObject.Find("Submit"));
+            Assert.False(Find<Button>("Save").interactable);
 
             Run("click 5");
             Assert.False(Outlined(5));

@@ -41,6 +41,7 @@ namespace Tests
             Assert.Equal(1, Game.FS.slots[4].Character.CardIndex);
             Assert.Equal(character.gameObject, Character(Game.FS.slots[4].Character));
             Assert.Null(Cards.cardList[0]);
+            Assert.Equal(1, Game.AC.cwel);
 
             Run("click Field6", "click Card2", "click Field10", "click Card3");
             Assert.Equal("4", Text("HUD/Mana"));
@@ -113,6 +114,21 @@ namespace Tests
             Run("rightclick", "wait 0.2", "click Field0", "click Card1", "click Field0");
             Assert.Equal(new[] { "Giermek: cios mieczem", "5", "8" },
                 new[] { "Description", "Damage", "Armor" }.Select(part => Text("ShowInfoOfCard/YourCard/" + part)));
+            Assert.Empty(Outlined());
+        }
+
+        [Fact]
+        public void TheOtherSidesUnknownCardsFieldsAndHandSlotsAreIgnored()
+        {
+            StartMatch(join: true);
+            Run("remote Player CmdsendInt 0", "remote Player CmdsendInt 47");
+            Assert.Equal(24, Cards.CardNumbers2.Count);
+
+            Run("remote GameManager CmdspawnPlayer1Charter 0 5", "remote GameManager CmdSetSlot 20");
+            Assert.Null(Game.currentSlot2);
+            Run("remote GameManager CmdSetSlot 5", "remote GameManager CmdspawnPlayer1Charter 30 5");
+            Assert.Null(Game.FS.slots[5].Character);
+            Assert.Equal(3, Game.CardOnMap2.Count + Game.CardOnMap1.Count + Game.AC.ActiveCharacterList.Count);
         }
     }
 }

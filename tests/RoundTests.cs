@@ -134,6 +134,12 @@ namespace Tests
             Run("wait 2");
             Assert.Equal("2", Text("HUD/RoundCounter"));
             Assert.Null(GameObject.Find("WaitingForEndMoves"));
+
+            Run("remote counterSpace Tunel", "wait 88.5", "click Field3", "click Field2", "wait 1.4");
+            Assert.NotNull(GameObject.Find("WaitingForEndMoves"));
+            Assert.Equal("2", Text("HUD/RoundCounter"));
+            Run("wait 2");
+            Assert.Equal("3", Text("HUD/RoundCounter"));
         }
 
         [Fact]

@@ -16,7 +16,7 @@ namespace Example
     /// </summary>
     public class ConsoleHost
     {
-        public const float FrameLength = 0.1f;
+        const float FrameLength = 0.1f;
 
         /// <summary>The animator bools and states that the scripts use, printed by show.</summary>
         static readonly string[] AnimatorBools = { "Walk", "SprintJump", "SprintSlide", "isHeRunning", "isHeFighting" };

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using Mirror;
@@ -38,7 +39,7 @@ namespace Example
         /// <summary>Card assets from the data file, one per line: number;description;damage;armor;mana.</summary>
         static Card[] LoadCards(string file)
         {
-            var cards = new System.Collections.Generic.List<Card>();
+            var cards = new List<Card>();
             var controller = new RuntimeAnimatorController();
             controller.boolStates["isHeFighting"] = "RoundKick";
             foreach (string line in File.ReadAllLines(file))

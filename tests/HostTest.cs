@@ -49,6 +49,10 @@ namespace Tests
             return found.GetComponent<T>();
         }
 
+        protected static string Text(string path) => Find<UnityEngine.UI.Text>(path).text;
+
+        protected static Vector3 Field(int field) => GameObject.Find("Destinations/Point" + field).transform.position;
+
         protected GameManager Game => Find<GameManager>("GameManager");
         protected CardManager Cards => Find<CardManager>("cardManager");
 

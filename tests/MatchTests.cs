@@ -7,10 +7,6 @@ namespace Tests
 {
     public class MatchTests : HostTest
     {
-        static string Text(string path) => Find<Text>(path).text;
-
-        static Vector3 Field(int field) => GameObject.Find("Destinations/Point" + field).transform.position;
-
         [Fact]
         public void TheMatchStartsWithTheHandTheOtherDeckAndBothBosses()
         {

@@ -13,10 +13,6 @@ namespace Tests
             StartMatch(join: true);
         }
 
-        static Vector3 Field(int field) => GameObject.Find("Destinations/Point" + field).transform.position;
-
-        static string Text(string path) => Find<Text>(path).text;
-
         /// <summary>The other side moves its card (place on the map list, character index) between fields.</summary>
         void OtherMoves(int place, int character, int from, int to, int armor)
         {

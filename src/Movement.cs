@@ -80,7 +80,7 @@ public class Movement : NetworkBehaviour
         /// <summary>
         /// Each _buttonN reports field N-1 to GM and, only when a piece with moves left is chosen,
         /// no enemy is targeted and it is this player's turn, stores up to five reachable field
-        /// indices in b, c, d, e and f.
+        /// indices in b, c, d, e and f, and 20 (no field) in those it does not use.
         /// </summary>
         public void _button1()
         {
@@ -90,8 +90,9 @@ public class Movement : NetworkBehaviour
                 b = 1;
                 c = 18;
 
-                // d and f are not set here, so they keep whatever values they held before.
                 e = 7;
+                d = 20;
+                f = 20;
             }
         }
         public void _button2()
@@ -102,6 +103,8 @@ public class Movement : NetworkBehaviour
                 b = 2;
                 e = 0;
                 c = 5;
+                d = 20;
+                f = 20;
             }
         }
         public void _button3()
@@ -125,6 +128,7 @@ public class Movement : NetworkBehaviour
                 c = 2;
                 d = 6;
                 e = 19;
+                f = 20;
             }
         }
         public void _button5()
@@ -135,6 +139,8 @@ public class Movement : NetworkBehaviour
             b = 3;
             e = 10;
             c = 8;
+            d = 20;
+            f = 20;
         }
     }
         public void _button6()
@@ -147,6 +153,7 @@ public class Movement : NetworkBehaviour
                 b = 1;
                 c = 7;
                 d = 8;
+                f = 20;
             }
         }
         public void _button7()
@@ -158,6 +165,7 @@ public class Movement : NetworkBehaviour
                 c = 9;
                 b = 10;
                 d = 3;
+                f = 20;
             }
         }
         public void _button8()
@@ -229,6 +237,7 @@ public class Movement : NetworkBehaviour
                 c = 10;
                 d = 16;
                 b = 15;
+                f = 20;
             }
         }
         public void _button14()
@@ -238,6 +247,9 @@ public class Movement : NetworkBehaviour
             {
                 b = 7;
                 c = 14;
+                d = 20;
+                e = 20;
+                f = 20;
 
             }
         }
@@ -249,6 +261,8 @@ public class Movement : NetworkBehaviour
                 b = 13;
                 c = 11;
                 e = 15;
+                d = 20;
+                f = 20;
             }
         }
         public void _button16()
@@ -275,6 +289,7 @@ public class Movement : NetworkBehaviour
                 b = 12;
                 c = 17;
                 f = 19;
+                d = 20;
             }
         }
         public void _button18()
@@ -283,16 +298,36 @@ public class Movement : NetworkBehaviour
         if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
         {
             b = 16;
+            c = 20;
+            d = 20;
+            e = 20;
+            f = 20;
 
         }
     }
     public void _button19()
         {
             GM.whatToDo(18);
+            if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
+            {
+                b = 20;
+                c = 20;
+                d = 20;
+                e = 20;
+                f = 20;
+            }
         }
         public void _button20()
         {
             GM.whatToDo(19);
+            if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
+            {
+                b = 20;
+                c = 20;
+                d = 20;
+                e = 20;
+                f = 20;
+            }
         }
 
 

@@ -86,7 +86,7 @@ namespace Tests
             Run("click Field0");
             Assert.True(Find<Button>("Card1").interactable);
 
-            Run("click Card1", "click Finiszer1", "remote counterSpace Tunel", "click Field0");
+            Run("click Card1", "click Field7", "click Card2", "click Finiszer1", "remote counterSpace Tunel", "click Field0");
             Assert.Equal(new[] { 1, 7, 18 }, Outlined());
             Assert.Equal(new[] { 1, 7, 18 }, Enumerable.Range(0, 20).Where(i => Find<Button>("Field" + i).interactable));
 
@@ -95,6 +95,10 @@ namespace Tests
             Assert.Equal(45, Game.currentEnemy.CardIndex);
             Run("rightclick", "wait 0.1");
             Assert.Null(Game.currentEnemy);
+
+            // Switching from the piece on field 7 to the one on field 0 leaves none of field 7's fields.
+            Run("wait 0.1", "click Field7", "click Field0");
+            Assert.Equal(new[] { 1, 7, 18 }, Outlined());
         }
 
         static int[] Outlined() =>

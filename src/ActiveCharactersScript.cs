@@ -60,6 +60,8 @@ public class ActiveCharactersScript : NetworkBehaviour
         }
         ActiveCharacterSyncList.Clear();
         ActiveCharacterSyncList2.Clear();
+        OldCount = 0;
+        OldCount2 = 0;
     }
 
     public void Update()
@@ -103,15 +105,20 @@ public class ActiveCharactersScript : NetworkBehaviour
     [Command(ignoreAuthority=true)]
     public void CmdSendDataTo2List()
     {
-        // Sends only the newest entry, so if several arrive in one frame only the last is relayed
-        // and OldCount skips past the rest.
-        RpcDzialajkurwapls(ActiveCharacterSyncList[ActiveCharacterSyncList.Count - 1]);
+        // Sends every entry added since OldCount, so several added in one frame are all relayed.
+        for (int i = OldCount; i < ActiveCharacterSyncList.Count; i++)
+        {
+            RpcDzialajkurwapls(ActiveCharacterSyncList[i]);
+        }
     }
 
     [Command(ignoreAuthority = true)]
     public void CmdSendDataTo2List2()
     {
-        RpcDzialajkurwapls2(ActiveCharacterSyncList2[ActiveCharacterSyncList2.Count - 1]);
+        for (int i = OldCount2; i < ActiveCharacterSyncList2.Count; i++)
+        {
+            RpcDzialajkurwapls2(ActiveCharacterSyncList2[i]);
+        }
     }
 
     [ClientRpc]

@@ -1,4 +1,5 @@
 using System.Linq;
+using Mirror;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -71,6 +72,14 @@ namespace Tests
             Assert.Equal(0, placed.witchPlayerYouAre);
             Assert.Equal(Field(5), Character(placed).transform.position);
             Assert.Null(Cards.cardList2[0]);
+
+            // Two placements that arrive in one frame both reach the plain list of characters.
+            NetworkServer.ReceiveCommand("GameManager", "CmdSetSlot", "7");
+            NetworkServer.ReceiveCommand("GameManager", "CmdspawnPlayer1Charter", "1", "7");
+            NetworkServer.ReceiveCommand("GameManager", "CmdSetSlot", "0");
+            NetworkServer.ReceiveCommand("GameManager", "CmdspawnPlayer1Charter", "2", "0");
+            Run("wait 0.1");
+            Assert.Equal(Game.AC.ActiveCharacterSyncList, Game.AC.ActiveCharacterList);
         }
 
         [Fact]

@@ -508,7 +508,7 @@ public class GameManager : NetworkBehaviour
     }
     [Command(ignoreAuthority = true)]
     public void CmdSetFighters(){
-        if(currentCharter2 != null && currentCharter2.CardMovesLeft > 0 && !fighters.currentCharacters.Contains(currentCharter2))
+        if(currentCharter2 != null && currentEnemy2 != null && currentCharter2.CardMovesLeft > 0 && !fighters.currentCharacters.Contains(currentCharter2))
         {
             fighters.currentCharacters.Add(currentCharter2);
             fighters.currentEnemys.Add(currentEnemy2);
@@ -517,7 +517,9 @@ public class GameManager : NetworkBehaviour
             fighters.playerObject.Add(AC.ActiveCharacterList[currentCharter2.whichPlayerObjestAreYou]);
             for(int i = 0; i<fighters.currentCharacters.Count; i++)
             {
-                fighters.currentCharacters[i].NavigatOne.destination = fighters.currentEnemys[i].NavigatOne.transform.position;
+                if(fighters.currentCharacters[i] != null){
+                    fighters.currentCharacters[i].NavigatOne.destination = fighters.currentEnemys[i].NavigatOne.transform.position;
+                }
             }    
         }
     }
@@ -539,7 +541,7 @@ public class GameManager : NetworkBehaviour
     public void  GotoEnemy(){
         if(WitchPlayerYouAre == 1&&WhichTurnIsIt==1)
         {
-            if(currentCharter != null && currentCharter.CardMovesLeft > 0 && !fighters.currentCharacters.Contains(currentCharter))
+            if(currentCharter != null && currentEnemy != null && currentCharter.CardMovesLeft > 0 && !fighters.currentCharacters.Contains(currentCharter))
             {
                 fighters.currentCharacters.Add(currentCharter);
                 fighters.currentEnemys.Add(currentEnemy);
@@ -548,7 +550,7 @@ public class GameManager : NetworkBehaviour
                 fighters.playerObject.Add(AC.ActiveCharacterList2[currentCharter.whichPlayerObjestAreYou]);
                 for(int i = 0; i<fighters.currentCharacters.Count; i++)
                 {
-                    if(fighters.currentCharacters[i].NavigatOne != null){
+                    if(fighters.currentCharacters[i] != null && fighters.currentCharacters[i].NavigatOne != null){
                         fighters.currentCharacters[i].NavigatOne.destination = fighters.currentEnemys[i].NavigatOne.transform.position;
                     }
                 }    

@@ -167,6 +167,7 @@ public class Rounds : NetworkBehaviour
     {
         if (fighters.currentCharacters.Count > 0)
         {
+            KYS = 0;
             for (int i = 0; i < fighters.currentCharacters.Count; i++)
             {
                 if (fighters.currentCharacters[i] == null)

@@ -104,6 +104,38 @@ namespace Tests
         }
 
         [Fact]
+        public void Player1AttacksTwiceInATurnAndTheTurnPassesWhenBothFightsAreDone()
+        {
+            OtherPlaces(0, 5);
+            Run("remote counterSpace Tunel", "click Field6", "click Card1", "click Field4", "click Card2", "click Finiszer1");
+            Card other = Game.FS.slots[5].Character;
+            OtherMoves(1, 1, 5, 3, 9);
+            Run("wait 4", "remote counterSpace Tunel");
+
+            // An attack with no enemy chosen is not queued; the first fight leaves 9 - 5 armor.
+            Run("click Field6", "click Attack", "click Field3", "click Attack", "wait 4");
+            Assert.Equal(4, other.armor);
+            Run("click Field4", "click Field3", "click Attack", "click Finiszer1", "wait 6");
+            Assert.Equal(-4, other.armor);
+            Assert.Equal("2", Text("HUD/RoundCounter"));
+        }
+
+        [Fact]
+        public void Player0AttacksTwiceInATurnThroughCmdSetFighters()
+        {
+            OtherPlaces(0, 5);
+            OtherPlaces(1, 7);
+            Run("remote counterSpace Tunel", "click Field6", "click Card3", "click Finiszer1", "wait 2");
+            Card own = Game.FS.slots[6].Character;
+
+            Run("remote GameManager CmdSetLastSlot 5", "remote GameManager CmdSetCurrentCharter2 1 5", "remote GameManager CmdSetFighters",
+                "remote GameManager CmdSetCurrentEnemy2 1", "remote GameManager CmdSetFighters", "wait 4");
+            Assert.Equal(7, own.armor);
+            Run("remote GameManager CmdSetLastSlot 7", "remote GameManager CmdSetCurrentCharter2 2 7", "remote GameManager CmdSetFighters", "wait 8");
+            Assert.Equal(2, own.armor);
+        }
+
+        [Fact]
         public void TurnsPassByTimerOrButtonAndRoundsRefillTheHand()
         {
             Slider timer = Find<Slider>("TimeSlider");

@@ -39,7 +39,6 @@ public class Rounds : NetworkBehaviour
     public int KYS;
 
 
-    [Command(ignoreAuthority =true)]
     public void Start()
     {
         timeSlider.maxValue = 90;

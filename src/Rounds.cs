@@ -129,6 +129,8 @@ public class Rounds : NetworkBehaviour
     public void RpcEndRound()
     {
         changeRound = true;
+        // A WaitAndCheck still waiting would end the next turn too.
+        StopAllCoroutines();
         WaitingForEndMoves.SetActive(false);      
         Debug.Log("Jebac Mirrora kurwa jestem juz w ifie");
         Finiszer1.SetActive(false);

@@ -166,8 +166,10 @@ namespace Tests
             Run("remote counterSpace Tunel", "wait 88.5", "click Field3", "click Field2", "wait 1.4");
             Assert.NotNull(GameObject.Find("WaitingForEndMoves"));
             Assert.Equal("2", Text("HUD/RoundCounter"));
-            Run("wait 2");
+            // Pressed while the timer waits for the walk too, the button passes the turn only once.
+            Run("click Finiszer1", "wait 2");
             Assert.Equal("3", Text("HUD/RoundCounter"));
+            Assert.Null(GameObject.Find("Finiszer1"));
         }
 
         [Fact]

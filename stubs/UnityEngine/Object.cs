@@ -426,6 +426,11 @@ namespace UnityEngine
         {
             EngineLoop.StopCoroutine(routine);
         }
+
+        public void StopAllCoroutines()
+        {
+            EngineLoop.StopAllCoroutines(this);
+        }
     }
 
     public class ScriptableObject : Object

@@ -106,6 +106,11 @@ namespace UnityEngine
             routines.RemoveAll(routine => routine.body == body);
         }
 
+        internal static void StopAllCoroutines(MonoBehaviour owner)
+        {
+            routines.RemoveAll(routine => routine.owner == owner);
+        }
+
         static void Advance(Routine routine)
         {
             try

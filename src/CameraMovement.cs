@@ -91,7 +91,7 @@ public class CameraMovement : MonoBehaviour
             if (Mathf.Abs(Horizontal) > 0)
             {
                 Debug.Log("ide w prawo");
-                MainKamerarb.velocity = MainKamera.transform.right * Horizontal * speed * Time.deltaTime;
+                MainKamerarb.velocity = MainKamera.transform.right * Horizontal * speed;
             }
         }
         

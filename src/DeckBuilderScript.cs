@@ -243,9 +243,14 @@ public class DeckBuilderScript : MonoBehaviour
 
             FileStream stream = new FileStream(destination + "/" + activeSave.SavedDeckNumber + ".save", FileMode.Open);
 
-            activeSave = serializer.Deserialize(stream) as SaveData;
-
-            stream.Close();
+            try
+            {
+                activeSave = serializer.Deserialize(stream) as SaveData;
+            }
+            finally
+            {
+                stream.Close();
+            }
 
             Debug.Log("DeckLoaded");
 

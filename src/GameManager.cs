@@ -490,7 +490,7 @@ public class GameManager : NetworkBehaviour
         }
         for(int x = 0; x<CardOnMap2.Count; x++){
             if(CardOnMap2[x].placeOnCardOnMapList == i){
-                currentCharter2 = CardOnMap2[i];
+                currentCharter2 = CardOnMap2[x];
                 currentCharter2.whichSlotYouOccupy = y;
             }
         }
@@ -502,7 +502,7 @@ public class GameManager : NetworkBehaviour
         }
         for(int x = 0; x<CardOnMap1.Count; x++){
             if(CardOnMap1[x].placeOnCardOnMapList == i){
-                currentEnemy2 = CardOnMap1[i];
+                currentEnemy2 = CardOnMap1[x];
             }
         }
     }

@@ -105,9 +105,12 @@ namespace Tests
             Run("rightclick", "wait 0.1");
             Assert.Null(Game.currentEnemy);
 
-            // Switching from the piece on field 7 to the one on field 0 leaves none of field 7's fields.
+            // Switching from the piece on field 7 to the one on field 0 leaves none of field 7's fields,
+            // and switching on to the own boss on field 18 leaves none of field 0's.
             Run("wait 0.1", "click Field7", "click Field0");
             Assert.Equal(new[] { 1, 7, 18 }, Outlined());
+            Run("click Field18");
+            Assert.Empty(Outlined());
         }
 
         static int[] Outlined() =>

@@ -52,12 +52,6 @@ public class ActiveCharactersScript : NetworkBehaviour
     [Server]
     public void CzysczenieListy()
     {
-        // Called from a client, this logs a warning and returns without clearing.
-        if (!NetworkServer.active)
-        {
-            Debug.LogWarning("[Server] function 'System.Void ActiveCharactersScript::CzysczenieListy()' called when server was not active");
-            return;
-        }
         ActiveCharacterSyncList.Clear();
         ActiveCharacterSyncList2.Clear();
         OldCount = 0;

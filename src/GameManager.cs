@@ -156,8 +156,8 @@ public class GameManager : NetworkBehaviour
     {
         SpawnedSlots = Instantiate(FuckingSlotsPref);
         SpawnedCharterList = Instantiate(ActiveCharactersPref);
-        NetworkServer.Spawn(SpawnedSlots, null);
-        NetworkServer.Spawn(SpawnedCharterList, null);
+        NetworkServer.Spawn(SpawnedSlots);
+        NetworkServer.Spawn(SpawnedCharterList);
     }
 
     [Command(ignoreAuthority = true)]
@@ -199,8 +199,8 @@ public class GameManager : NetworkBehaviour
         GameObject o1 = Instantiate(CardOnMap1[0].playerCharacter, FS.slots[19].destination.position, Quaternion.identity);
         AC.ActiveCharacterSyncList2.Add(o1);
         AC.ActiveCharacterSyncList.Add(o2);
-        NetworkServer.Spawn(o2, null);
-        NetworkServer.Spawn(o1, null);
+        NetworkServer.Spawn(o2);
+        NetworkServer.Spawn(o1);
         Debug.Log("mojstary");
     }
 
@@ -294,7 +294,7 @@ public class GameManager : NetworkBehaviour
             return;
         }
         GameObject c = Instantiate(cM.cardList2[i].playerCharacter,currentSlot2.destination.position, Quaternion.identity);
-        NetworkServer.Spawn(c, null);
+        NetworkServer.Spawn(c);
         cM.cardList2[i].witchPlayerYouAre = 0;
         currentSlot2.Character = cM.cardList2[i];
         currentSlot2.Character.whichSlotYouOccupy = j;
@@ -312,7 +312,7 @@ public class GameManager : NetworkBehaviour
         {
             AC.NetworkplayerNumber = 1;
             GameObject c = Instantiate(cM.cardList[i].playerCharacter, currentSlot.destination.position, Quaternion.identity);
-            NetworkServer.Spawn(c, null);
+            NetworkServer.Spawn(c);
             AC.ActiveCharacterSyncList2.Add(c);
             c.transform.LookAt(player2CharacterFaceTo);
             CardOnMap1.Add(cM.cardList[i]);

@@ -46,7 +46,7 @@ namespace Mirror
         public static bool active { get; set; }
 
         /// <summary>The object is already in this scene, and there is no other peer to send it to.</summary>
-        public static void Spawn(GameObject obj, GameObject ownerPlayer)
+        public static void Spawn(GameObject obj, GameObject ownerPlayer = null)
         {
         }
 

@@ -2,7 +2,6 @@ using Mirror;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using System.Linq;
 using UnityEngine.SceneManagement;
 
 public class PutPlayer : NetworkBehaviour
@@ -183,7 +182,7 @@ public class PutPlayer : NetworkBehaviour
     private bool IsKnownCardNumber(int number)
     {
         // Valid range is 1 through the length of WholeCardList, matching the n-1 lookup.
-        return number >= 1 && number <= Enumerable.Count(cardManager.WholeCardList);
+        return number >= 1 && number <= cardManager.WholeCardList.Count;
     }
 
     public void sendFromClient(int i)

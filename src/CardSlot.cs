@@ -19,8 +19,6 @@ public class CardSlot : MonoBehaviour
         {
             CardImageSlot.sprite = newCard.CardImage;
 
-            CardImageSlot.sprite = newCard.CardImage;
-
             DescriptionSpace.text = newCard.Description;
 
             Damage.text = newCard.Damage.ToString();

@@ -30,11 +30,11 @@ public class Movement : NetworkBehaviour
 
     public ShowInfoOfCard ShowInfo;
 
-    public int b;
-    public int c;
-    public int d;
-    public int e;
-    public int f;
+    public int reachableField1;
+    public int reachableField2;
+    public int reachableField3;
+    public int reachableField4;
+    public int reachableField5;
 
     /// <summary>
     /// Caches child buttons and outline renderers once, so their order follows the scene hierarchy
@@ -48,8 +48,8 @@ public class Movement : NetworkBehaviour
 
     }
     /// <summary>
-    /// Order matters: activeBattons locks fields from b..f, then a right click clears them, then
-    /// card slots are enabled for the current start field.
+    /// Order matters: activeBattons locks fields from reachableField1..5, then a right click clears
+    /// them, then card slots are enabled for the current start field.
     /// </summary>
     public void Update()
     {
@@ -80,19 +80,19 @@ public class Movement : NetworkBehaviour
         /// <summary>
         /// Each _buttonN reports field N-1 to GM and, only when a piece with moves left is chosen,
         /// no enemy is targeted and it is this player's turn, stores up to five reachable field
-        /// indices in b, c, d, e and f, and 20 (no field) in those it does not use.
+        /// indices in reachableField1..5, and 20 (no field) in those it does not use.
         /// </summary>
         public void _button1()
         {
             GM.whatToDo(0);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                b = 1;
-                c = 18;
+                reachableField1 = 1;
+                reachableField2 = 18;
 
-                e = 7;
-                d = 20;
-                f = 20;
+                reachableField4 = 7;
+                reachableField3 = 20;
+                reachableField5 = 20;
             }
         }
         public void _button2()
@@ -100,11 +100,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(1);
             if (GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt && GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null)
             {
-                b = 2;
-                e = 0;
-                c = 5;
-                d = 20;
-                f = 20;
+                reachableField1 = 2;
+                reachableField4 = 0;
+                reachableField2 = 5;
+                reachableField3 = 20;
+                reachableField5 = 20;
             }
         }
         public void _button3()
@@ -112,11 +112,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(2);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                b = 3;
-                e = 1;
-                c = 5;
-                d = 6;
-                f = 9;
+                reachableField1 = 3;
+                reachableField4 = 1;
+                reachableField2 = 5;
+                reachableField3 = 6;
+                reachableField5 = 9;
             }
         }
         public void _button4()
@@ -124,11 +124,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(3);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                b = 4;
-                c = 2;
-                d = 6;
-                e = 19;
-                f = 20;
+                reachableField1 = 4;
+                reachableField2 = 2;
+                reachableField3 = 6;
+                reachableField4 = 19;
+                reachableField5 = 20;
             }
         }
         public void _button5()
@@ -136,11 +136,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(4);
         if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
         {
-            b = 3;
-            e = 10;
-            c = 8;
-            d = 20;
-            f = 20;
+            reachableField1 = 3;
+            reachableField4 = 10;
+            reachableField2 = 8;
+            reachableField3 = 20;
+            reachableField5 = 20;
         }
     }
         public void _button6()
@@ -149,11 +149,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(5);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                e = 2;
-                b = 1;
-                c = 7;
-                d = 8;
-                f = 20;
+                reachableField4 = 2;
+                reachableField1 = 1;
+                reachableField2 = 7;
+                reachableField3 = 8;
+                reachableField5 = 20;
             }
         }
         public void _button7()
@@ -161,11 +161,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(6);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                e = 2;
-                c = 9;
-                b = 10;
-                d = 3;
-                f = 20;
+                reachableField4 = 2;
+                reachableField2 = 9;
+                reachableField1 = 10;
+                reachableField3 = 3;
+                reachableField5 = 20;
             }
         }
         public void _button8()
@@ -173,11 +173,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(7);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                e = 0;
-                c = 5;
-                b = 11;
-                d = 13;
-                f = 18;
+                reachableField4 = 0;
+                reachableField2 = 5;
+                reachableField1 = 11;
+                reachableField3 = 13;
+                reachableField5 = 18;
             }
         }
         public void _button9()
@@ -185,11 +185,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(8);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                e = 7;
-                b = 11;
-                c = 5;
-                d = 9;
-                f = 15;
+                reachableField4 = 7;
+                reachableField1 = 11;
+                reachableField2 = 5;
+                reachableField3 = 9;
+                reachableField5 = 15;
             }
         }
         public void _button10()
@@ -197,11 +197,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(9);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                e = 8;
-                b = 2;
-                c = 7;
-                d = 12;
-                f = 6;
+                reachableField4 = 8;
+                reachableField1 = 2;
+                reachableField2 = 7;
+                reachableField3 = 12;
+                reachableField5 = 6;
             }
         }
         public void _button11()
@@ -209,11 +209,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(10);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                e = 4;
-                b = 6;
-                c = 12;
-                d = 17;
-                f = 19;
+                reachableField4 = 4;
+                reachableField1 = 6;
+                reachableField2 = 12;
+                reachableField3 = 17;
+                reachableField5 = 19;
             }
         }
         public void _button12()
@@ -221,11 +221,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(11);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                e = 8;
-                c = 7;
-                d = 14;
-                b = 15;
-                f = 18;
+                reachableField4 = 8;
+                reachableField2 = 7;
+                reachableField3 = 14;
+                reachableField1 = 15;
+                reachableField5 = 18;
             }
         }
         public void _button13()
@@ -233,11 +233,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(12);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                e = 9;
-                c = 10;
-                d = 16;
-                b = 15;
-                f = 20;
+                reachableField4 = 9;
+                reachableField2 = 10;
+                reachableField3 = 16;
+                reachableField1 = 15;
+                reachableField5 = 20;
             }
         }
         public void _button14()
@@ -245,11 +245,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(13);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                b = 7;
-                c = 14;
-                d = 20;
-                e = 20;
-                f = 20;
+                reachableField1 = 7;
+                reachableField2 = 14;
+                reachableField3 = 20;
+                reachableField4 = 20;
+                reachableField5 = 20;
 
             }
         }
@@ -258,11 +258,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(14);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                b = 13;
-                c = 11;
-                e = 15;
-                d = 20;
-                f = 20;
+                reachableField1 = 13;
+                reachableField2 = 11;
+                reachableField4 = 15;
+                reachableField3 = 20;
+                reachableField5 = 20;
             }
         }
         public void _button16()
@@ -271,11 +271,11 @@ public class Movement : NetworkBehaviour
             if(GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
 
-                    e = 11 ;
-                    d = 12 ;
-                    c = 14;
-                    f = 8;
-                    b = 16;
+                    reachableField4 = 11 ;
+                    reachableField3 = 12 ;
+                    reachableField2 = 14;
+                    reachableField5 = 8;
+                    reachableField1 = 16;
     
 
             }
@@ -285,11 +285,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(16);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                e = 15;
-                b = 12;
-                c = 17;
-                f = 19;
-                d = 20;
+                reachableField4 = 15;
+                reachableField1 = 12;
+                reachableField2 = 17;
+                reachableField5 = 19;
+                reachableField3 = 20;
             }
         }
         public void _button18()
@@ -297,11 +297,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(17);
         if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
         {
-            b = 16;
-            c = 20;
-            d = 20;
-            e = 20;
-            f = 20;
+            reachableField1 = 16;
+            reachableField2 = 20;
+            reachableField3 = 20;
+            reachableField4 = 20;
+            reachableField5 = 20;
 
         }
     }
@@ -310,11 +310,11 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(18);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                b = 20;
-                c = 20;
-                d = 20;
-                e = 20;
-                f = 20;
+                reachableField1 = 20;
+                reachableField2 = 20;
+                reachableField3 = 20;
+                reachableField4 = 20;
+                reachableField5 = 20;
             }
         }
         public void _button20()
@@ -322,18 +322,18 @@ public class Movement : NetworkBehaviour
             GM.whatToDo(19);
             if (GM.currentCharter != null && GM.currentCharter.CardMovesLeft > 0 && GM.currentEnemy == null && GM.WitchPlayerYouAre == GM.WhichTurnIsIt)
             {
-                b = 20;
-                c = 20;
-                d = 20;
-                e = 20;
-                f = 20;
+                reachableField1 = 20;
+                reachableField2 = 20;
+                reachableField3 = 20;
+                reachableField4 = 20;
+                reachableField5 = 20;
             }
         }
 
 
         /// <summary>
-        /// A right click clears every selection and parks b..f at 20, an index past every field, so
-        /// no field stays highlighted.
+        /// A right click clears every selection and parks reachableField1..5 at 20, an index past
+        /// every field, so no field stays highlighted.
         /// </summary>
         public void setVeriabelTo0()
         {
@@ -346,11 +346,11 @@ public class Movement : NetworkBehaviour
 
                 Destroy(ShowInfo.chartertransparent);
                 Destroy(ShowInfo.enemyCharterTransparent);
-                 b  = 20;
-                c = 20;
-                d = 20;
-                e = 20;
-                f = 20;
+                 reachableField1  = 20;
+                reachableField2 = 20;
+                reachableField3 = 20;
+                reachableField4 = 20;
+                reachableField5 = 20;
             }
         }
 
@@ -404,9 +404,9 @@ public class Movement : NetworkBehaviour
         }
 
         /// <summary>
-        /// With a piece selected, every field not in b..f is locked and only fields in b..f get a
-        /// green outline; fields in b..f keep their previous interactable state. Without a
-        /// selection, all fields unlock and the start fields are outlined.
+        /// With a piece selected, every field not in reachableField1..5 is locked and only those
+        /// fields get a green outline; fields in reachableField1..5 keep their previous interactable
+        /// state. Without a selection, all fields unlock and the start fields are outlined.
         /// </summary>
         public void activeBattons()
         {
@@ -415,9 +415,9 @@ public class Movement : NetworkBehaviour
 
                 for (int i = 0; i < buttons.Length; i++)
                 {
-                    // Indices in b..f must be below buttons.Length or they never match; 20 acts as
-                    // "none".
-                    if (i != b && i != c && i != e && i != d && i != f)
+                    // Indices in reachableField1..5 must be below buttons.Length or they never match;
+                    // 20 acts as "none".
+                    if (i != reachableField1 && i != reachableField2 && i != reachableField4 && i != reachableField3 && i != reachableField5)
                     {
                         buttons[i].interactable = false;
 
@@ -428,7 +428,7 @@ public class Movement : NetworkBehaviour
 
                 for (int i = 0; i < OutlineGreen.Length; i++)
                 {
-                    if (i != b && i != c && i != e && i != d && i != f)
+                    if (i != reachableField1 && i != reachableField2 && i != reachableField4 && i != reachableField3 && i != reachableField5)
                     {
                         OutlineGreen[i].gameObject.SetActive(false);
 
@@ -443,11 +443,11 @@ public class Movement : NetworkBehaviour
             {
                 // Resetting to 20 here makes the checks below always true when no piece is
                 // selected.
-                b = 20;
-                c = 20;
-                d = 20;
-                e = 20;
-                f = 20;
+                reachableField1 = 20;
+                reachableField2 = 20;
+                reachableField3 = 20;
+                reachableField4 = 20;
+                reachableField5 = 20;
 
                 for (int i = 0; i < buttons.Length; i++)
                 {
@@ -462,7 +462,7 @@ public class Movement : NetworkBehaviour
                 if (GM.WitchPlayerYouAre == 0 && GM.WhichTurnIsIt == 0)
                 {
 
-                    if (b == 20  && c == 20 && d == 20 && e == 20 && f == 20)
+                    if (reachableField1 == 20  && reachableField2 == 20 && reachableField3 == 20 && reachableField4 == 20 && reachableField5 == 20)
                     {
                         // Assumes OutlineGreen has at least 18 entries.
                         OutlineGreen[0].gameObject.SetActive(true);
@@ -475,7 +475,7 @@ public class Movement : NetworkBehaviour
                 }
                 else if (GM.WitchPlayerYouAre >= 1 && GM.WhichTurnIsIt == 1)
                 {
-                    if (b == 20 && c == 20 && d == 20 && e == 20 && f == 20)
+                    if (reachableField1 == 20 && reachableField2 == 20 && reachableField3 == 20 && reachableField4 == 20 && reachableField5 == 20)
                 {
                     OutlineGreen[4].gameObject.SetActive(true);
                     OutlineGreen[10].gameObject.SetActive(true);

@@ -54,7 +54,7 @@ public class Movement : NetworkBehaviour
     public void Update()
     {
         activeBattons();
-        setVeriabelTo0();
+        clearOnRightClick();
         outlineActiver();
     }
 
@@ -335,7 +335,7 @@ public class Movement : NetworkBehaviour
         /// A right click clears every selection and parks reachableField1..5 at 20, an index past
         /// every field, so no field stays highlighted.
         /// </summary>
-        public void setVeriabelTo0()
+        public void clearOnRightClick()
         {
             if (Input.GetMouseButtonDown(1))
             {

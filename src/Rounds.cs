@@ -36,7 +36,7 @@ public class Rounds : NetworkBehaviour
     public int EndMoves;
     public bool changeRound = true;
     public bool JR = true;
-    public int KYS;
+    public int finishedFights;
 
 
     public void Start()
@@ -135,7 +135,7 @@ public class Rounds : NetworkBehaviour
         Debug.Log("Jebac Mirrora kurwa jestem juz w ifie");
         Finiszer1.SetActive(false);
         Finiszer1.GetComponent<Button>().interactable = true;
-        KYS = 0;
+        finishedFights = 0;
         MoveTimer = 90;
         MoveCheck++;
         if (MoveCheck == 2)
@@ -168,15 +168,15 @@ public class Rounds : NetworkBehaviour
     {
         if (fighters.currentCharacters.Count > 0)
         {
-            KYS = 0;
+            finishedFights = 0;
             for (int i = 0; i < fighters.currentCharacters.Count; i++)
             {
                 if (fighters.currentCharacters[i] == null)
                 {
-                    KYS++;
+                    finishedFights++;
                 }
             }
-            if (fighters.currentCharacters.Count == KYS)
+            if (fighters.currentCharacters.Count == finishedFights)
             {
                 RpcClearFS();
             }

@@ -15,10 +15,10 @@ public class Loadscene : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(ExampleCoroutine());
+        StartCoroutine(LoadingCoroutine());
     }
 
-    IEnumerator ExampleCoroutine()
+    IEnumerator LoadingCoroutine()
     {
 
 

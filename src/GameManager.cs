@@ -336,12 +336,12 @@ public class GameManager : NetworkBehaviour
     }
 
     [ClientRpc]
-    public void RpcSlotCharterAdd(int i, int j, int x, int y){
-        FS.slots[i].Character = cM.WholeCardList[j-1];
-        FS.slots[i].Character.witchPlayerYouAre = 1;                    
-        FS.slots[i].Character.placeOnCardOnMapList = y;
+    public void RpcSlotCharterAdd(int slot, int cardNumber, int handIndex, int placeOnList){
+        FS.slots[slot].Character = cM.WholeCardList[cardNumber-1];
+        FS.slots[slot].Character.witchPlayerYouAre = 1;                    
+        FS.slots[slot].Character.placeOnCardOnMapList = placeOnList;
         if(WitchPlayerYouAre == 1){
-            FS.slots[i].Character = cM.cardList[x];
+            FS.slots[slot].Character = cM.cardList[handIndex];
         }
     }
 
@@ -433,12 +433,12 @@ public class GameManager : NetworkBehaviour
     }
 
     [ClientRpc]
-    public void RpcAddToCardOnMap(int a, int b)
+    public void RpcAddToCardOnMap(int wholeCardIndex, int slot)
     {
         if(WitchPlayerYouAre == 0)
         {
-            CardOnMap2.Add(cM.WholeCardList[a]);
-            CardOnMap2[CardOnMap2.Count-1].whichSlotYouOccupy = b;
+            CardOnMap2.Add(cM.WholeCardList[wholeCardIndex]);
+            CardOnMap2[CardOnMap2.Count-1].whichSlotYouOccupy = slot;
         }
     }
 
@@ -484,24 +484,24 @@ public class GameManager : NetworkBehaviour
         LastSlot2.Add(FS.slots[i]);
     }
     [Command(ignoreAuthority = true)]
-    public void CmdSetCurrentCharter2(int i, int y){
-        if(!IsValidIndex(CardOnMap2, i) || !IsValidIndex(FS.slots, y)){
+    public void CmdSetCurrentCharter2(int placeOnList, int slot){
+        if(!IsValidIndex(CardOnMap2, placeOnList) || !IsValidIndex(FS.slots, slot)){
             return;
         }
         for(int x = 0; x<CardOnMap2.Count; x++){
-            if(CardOnMap2[x].placeOnCardOnMapList == i){
+            if(CardOnMap2[x].placeOnCardOnMapList == placeOnList){
                 currentCharter2 = CardOnMap2[x];
-                currentCharter2.whichSlotYouOccupy = y;
+                currentCharter2.whichSlotYouOccupy = slot;
             }
         }
     }
     [Command(ignoreAuthority = true)]
-    public void CmdSetCurrentEnemy2(int i){
-        if(!IsValidIndex(CardOnMap1, i)){
+    public void CmdSetCurrentEnemy2(int placeOnList){
+        if(!IsValidIndex(CardOnMap1, placeOnList)){
             return;
         }
         for(int x = 0; x<CardOnMap1.Count; x++){
-            if(CardOnMap1[x].placeOnCardOnMapList == i){
+            if(CardOnMap1[x].placeOnCardOnMapList == placeOnList){
                 currentEnemy2 = CardOnMap1[x];
             }
         }
